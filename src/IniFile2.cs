@@ -145,9 +145,9 @@ using System.Text.RegularExpressions ;     // Regex für die ini-Dateien werden 
 
                 if (!Regex.IsMatch(Line, "^[ \\t]*[" + CommentCharacters + "]"))  // comment
                 {
-                    // This is a prefix match, so Entry "abc" also hits "abcd=1". The first hit in
-                    // the section wins.
-                    if (Line.StartsWith(Entry)) return i;
+                    // Compares the whole name before '=', so Entry "abc" does not hit "abcd=1".
+                    // The first hit in the section wins.
+                    if (Line.Split('=')[0].Trim() == Entry) return i;
                     }
                 }
 
@@ -269,7 +269,7 @@ using System.Text.RegularExpressions ;     // Regex für die ini-Dateien werden 
                     // is written in lowercase.
                     string Line2 = Line.Substring(1).Trim();   // remove comment char and search for entry
 
-                    if (Line2.StartsWith(Entry))
+                    if (Line2.Split('=')[0].Trim() == Entry)
                     {
                         int j = Line2.IndexOf("=");
                         if (j > 0)
@@ -291,7 +291,7 @@ using System.Text.RegularExpressions ;     // Regex für die ini-Dateien werden 
 
                     // entry found
 
-                    if (Line.StartsWith(Entry))
+                    if (Line.Split('=')[0].Trim() == Entry)
                     {
                         // Rewrites the whole line, which drops indentation and any trailing
                         // comment.
