@@ -447,8 +447,7 @@ using System.Text.RegularExpressions ;     // Regex für die ini-Dateien werden 
             {
 
                 XmlElement el = xmlDoc.CreateElement(entry_Match.Groups["entry"].Value.Trim());   // XML-Element mit dem Namen des Eintrags erzeugen
-                // InnerXml parses the value as markup, so a value like "a&b" throws.
-                el.InnerXml = entry_Match.Groups["value"].Value.Trim(); // und der Wert ohne Kommentar als Inhalt
+                el.InnerText = entry_Match.Groups["value"].Value.Trim(); // und der Wert ohne Kommentar als Inhalt
 
                 // Entries that appear before any caption go directly under the root element.
                 if (elCaption == null)
