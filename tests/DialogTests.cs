@@ -21,7 +21,7 @@ public class DialogTests
         timer.Start();
     }
 
-    private static T Control<T>(Form form) where T : Control
+    private static T Steuerelement<T>(Form form) where T : Control
     {
         return form.Controls.OfType<T>().First();
     }
@@ -38,14 +38,14 @@ public class DialogTests
 
         Bediene(form =>
         {
-            Control<CheckedListBox>(form).SetItemChecked(2, true);
+            Steuerelement<CheckedListBox>(form).SetItemChecked(2, true);
             Druecke(form, "&Einschliessen");
         });
         Assert.Equal(new List<string> { "A", "C", "Einschliessen" }, Auswahlliste2.ShowDialog(basis, "Test", new List<string> { "A" }));
 
         Bediene(form =>
         {
-            Control<CheckBox>(form).Checked = true;
+            Steuerelement<CheckBox>(form).Checked = true;
             Druecke(form, "&Ausschliessen");
         });
         Assert.Equal(new List<string> { "A", "B", "C", "Ausschliessen" }, Auswahlliste2.ShowDialog(basis, "Test", new List<string>()));
@@ -62,7 +62,7 @@ public class DialogTests
 
         Bediene(form =>
         {
-            Control<DataGridView>(form).Rows[1].Cells["Inhalt"].Value = "3";
+            Steuerelement<DataGridView>(form).Rows[1].Cells["Inhalt"].Value = "3";
             Druecke(form, "&Speichern");
         });
         Assert.Equal(new List<string> { "1", "3" }, Eingabegrid2.ShowDialog("Test", felder, werte));
