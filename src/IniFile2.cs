@@ -11,6 +11,8 @@ using System.Text.RegularExpressions ;     // Regex für die ini-Dateien werden 
     /// <summary>
     /// Matches an "entry=value" line with an optional trailing comment. The value may not contain
     /// '=' or a comment character, and it may not be empty, so a line like "key=" does not match.
+    /// Neither may the entry contain a comment character, so a commented-out "#key=value" does not
+    /// match.
     /// </summary>
     private Regex regEntry;
     private Regex regCaption;
@@ -33,7 +35,7 @@ using System.Text.RegularExpressions ;     // Regex für die ini-Dateien werden 
     {
         // compile Regex-object
         regCommentStr = "(\\s*[" + CommentCharacters + "](?<comment>.*))?";
-        regEntry = new Regex("^[ \\t]*(?<entry>([^=])+)=(?<value>([^=" + CommentCharacters + "])+)" + regCommentStr + "$");
+        regEntry = new Regex("^[ \\t]*(?<entry>([^=" + CommentCharacters + "])+)=(?<value>([^=" + CommentCharacters + "])+)" + regCommentStr + "$");
         // Matches "[name]", optionally followed by a comment, such as "[A] ;x". SearchCaptionLine
         // compares the whole trimmed line, so it does not find a caption written that way.
         regCaption = new Regex("^[ \\t]*(\\[(?<caption>([^\\]])+)\\]){1}" + regCommentStr + "$");

@@ -59,7 +59,8 @@ public class IniFile2Tests
     [Fact]
     public void ExportNachXml()
     {
-        IniFile2 ini = new IniFile2(Datei("vorne=1\n[kunde]\nname=Tom & Jerry ;Kommentar\n"));
+        // die auskommentierte Zeile gehört nicht ins XML
+        IniFile2 ini = new IniFile2(Datei("vorne=1\n[kunde]\n#alt=2\nname=Tom & Jerry ;Kommentar\n"));
 
         Assert.Equal("<test><vorne>1</vorne><kunde><name>Tom &amp; Jerry</name></kunde></test>", ini.exportToXml().OuterXml);
     }
