@@ -11,26 +11,27 @@ namespace RapportIt_EVTAFEN
         public static List<string> ShowDialog(List<string> basisliste, string title, List<string> basisselektion, int? xPos = null, int? yPos = null)
         {
             // Both lists must be non-null. The dialog is shown modally without an owner.
-            InputBoxDialog dialog = new InputBoxDialog(basisliste, title, basisselektion, xPos, yPos);
-
-            // OK comes from Einschliessen and Ignore from Ausschliessen. Cancel or closing the
-            // window returns null.
-            DialogResult result = dialog.ShowDialog();
-            if (result == System.Windows.Forms.DialogResult.OK)
+            using (InputBoxDialog dialog = new InputBoxDialog(basisliste, title, basisselektion, xPos, yPos))
             {
-                List<string> test = dialog.auswahlliste;
-                // The mode marker is appended as the last element. For example, checking "A" and
-                // "B" and pressing Einschliessen gives ["A","B","Einschliessen"].
-                test.Add("Einschliessen");
-                return test;
+                // OK comes from Einschliessen and Ignore from Ausschliessen. Cancel or closing the
+                // window returns null.
+                DialogResult result = dialog.ShowDialog();
+                if (result == System.Windows.Forms.DialogResult.OK)
+                {
+                    List<string> test = dialog.auswahlliste;
+                    // The mode marker is appended as the last element. For example, checking "A" and
+                    // "B" and pressing Einschliessen gives ["A","B","Einschliessen"].
+                    test.Add("Einschliessen");
+                    return test;
+                }
+                else if (result == System.Windows.Forms.DialogResult.Ignore)
+                {
+                    List<string> test = dialog.auswahlliste;
+                    test.Add("Ausschliessen");
+                    return test;
+                }
+                return null;
             }
-            else if (result == System.Windows.Forms.DialogResult.Ignore)
-            {
-                List<string> test = dialog.auswahlliste;
-                test.Add("Ausschliessen");
-                return test;
-            }
-            return null;
         }
 
         private class InputBoxDialog : Form
@@ -102,7 +103,7 @@ namespace RapportIt_EVTAFEN
                 }
 
                 Text = title;
-                CreateGraphics();
+                CreateGraphics().Dispose();
  
                 _checkedLBox.Location = new Point(5, 5);
                 _checkedLBox.Size = new Size(310, 310);

@@ -14,40 +14,42 @@ namespace RapportIt_EVTAFEN
         {
             
             // felderliste and initialwerte must be non-null.
-            InputBoxDialog dialog = new InputBoxDialog(title, felderliste, initialwerte, xPos, yPos);
-            List<string> test = new List<string>();
+            using (InputBoxDialog dialog = new InputBoxDialog(title, felderliste, initialwerte, xPos, yPos))
+            {
+                List<string> test = new List<string>();
 
 
 
-            DialogResult result = dialog.ShowDialog();
+                DialogResult result = dialog.ShowDialog();
             
-            // OK returns the value column in row order. Cancel, which is also the result of
-            // closing the window, returns null.
-            if (result == System.Windows.Forms.DialogResult.OK)
-            {
-                List<string> test1 = dialog.elemente;
-                return test1;
-            }
-            else if (result == System.Windows.Forms.DialogResult.Cancel)
-            {
-                return null;
-            }
-            else
-            {
-                // Any other result gives one entry per field: "Misc" first, then empty strings.
-                // For example, 3 fields give ["Misc","",""].
-                for (int i = 0; i < felderliste.Count; i++)
+                // OK returns the value column in row order. Cancel, which is also the result of
+                // closing the window, returns null.
+                if (result == System.Windows.Forms.DialogResult.OK)
                 {
-                    if (i == 0)
-                    {
-                        test.Add("Misc");
-                    }
-                    else
-                    {
-                        test.Add("");
-                    }
+                    List<string> test1 = dialog.elemente;
+                    return test1;
                 }
-                return test;
+                else if (result == System.Windows.Forms.DialogResult.Cancel)
+                {
+                    return null;
+                }
+                else
+                {
+                    // Any other result gives one entry per field: "Misc" first, then empty strings.
+                    // For example, 3 fields give ["Misc","",""].
+                    for (int i = 0; i < felderliste.Count; i++)
+                    {
+                        if (i == 0)
+                        {
+                            test.Add("Misc");
+                        }
+                        else
+                        {
+                            test.Add("");
+                        }
+                    }
+                    return test;
+                }
             }
 
         }
@@ -135,7 +137,7 @@ namespace RapportIt_EVTAFEN
                 }
 
                 Text = title;
-                CreateGraphics();
+                CreateGraphics().Dispose();
 
                 // Eingabe-Datengrid erstellen
                 _dgv.Location = new Point(5, 5);
