@@ -42,7 +42,7 @@ namespace RapportIt_EVTAFEN
             private Button _btnEinschliessen;
             private Button _btnAusschliessen;
             private Button _btnCancel;
-            private CheckBox _ckeckAlle;
+            private CheckBox _checkAlle;
 
             private List<string> auswahl = new List<string>();
             #endregion variable_private
@@ -127,8 +127,8 @@ namespace RapportIt_EVTAFEN
                 Height = 420;
                 Width = 320;
 
-                _ckeckAlle.Location = new Point(8, 308);
-                _ckeckAlle.Size = new Size(240, 24);
+                _checkAlle.Location = new Point(8, 308);
+                _checkAlle.Size = new Size(240, 24);
 
                 _btnEinschliessen.Location = new Point(5, 330);
                 _btnEinschliessen.Size = new Size(150, 26);
@@ -149,13 +149,13 @@ namespace RapportIt_EVTAFEN
                 _checkedLBox.Size = new Size(150, 250);
                 _checkedLBox.TabIndex = 1;
 
-                _ckeckAlle = new CheckBox();
-                _ckeckAlle.Size = new Size(240, 26);
-                _ckeckAlle.Text = "Alle aktivieren / deaktivieren";
-                _ckeckAlle.TabIndex = 3;
-                _ckeckAlle.Checked = false;
-                _ckeckAlle.ForeColor = Color.Blue;
-                _ckeckAlle.CheckedChanged += _checkAlle_CheckedChanged;
+                _checkAlle = new CheckBox();
+                _checkAlle.Size = new Size(240, 26);
+                _checkAlle.Text = "Alle aktivieren / deaktivieren";
+                _checkAlle.TabIndex = 3;
+                _checkAlle.Checked = false;
+                _checkAlle.ForeColor = Color.Blue;
+                _checkAlle.CheckedChanged += _checkAlle_CheckedChanged;
 
                 _btnEinschliessen = new Button();
                 _btnEinschliessen.TabIndex = 5;
@@ -182,7 +182,7 @@ namespace RapportIt_EVTAFEN
                 Controls.Add(_btnEinschliessen);
                 Controls.Add(_btnAusschliessen);
                 Controls.Add(_btnCancel);
-                Controls.Add(_ckeckAlle);
+                Controls.Add(_checkAlle);
                 FormBorderStyle = FormBorderStyle.FixedDialog;
                 MaximizeBox = false;
                 MinimizeBox = false;
@@ -193,7 +193,7 @@ namespace RapportIt_EVTAFEN
                {
                     // Toggling this box sets every item to its state, which overrides individual
                     // choices.
-                    if (_ckeckAlle.Checked)
+                    if (_checkAlle.Checked)
                     {
                         _checkedLBox.SetItemChecked(i, true);
                     }
