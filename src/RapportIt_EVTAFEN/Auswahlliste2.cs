@@ -18,17 +18,17 @@ namespace RapportIt_EVTAFEN
                 DialogResult result = dialog.ShowDialog();
                 if (result == System.Windows.Forms.DialogResult.OK)
                 {
-                    List<string> test = dialog.auswahlliste;
+                    List<string> auswahl = dialog.auswahlliste;
                     // The mode marker is appended as the last element. For example, checking "A" and
                     // "B" and pressing Einschliessen gives ["A","B","Einschliessen"].
-                    test.Add("Einschliessen");
-                    return test;
+                    auswahl.Add("Einschliessen");
+                    return auswahl;
                 }
                 else if (result == System.Windows.Forms.DialogResult.Ignore)
                 {
-                    List<string> test = dialog.auswahlliste;
-                    test.Add("Ausschliessen");
-                    return test;
+                    List<string> auswahl = dialog.auswahlliste;
+                    auswahl.Add("Ausschliessen");
+                    return auswahl;
                 }
                 return null;
             }

@@ -16,7 +16,7 @@ namespace RapportIt_EVTAFEN
             // felderliste and initialwerte must be non-null.
             using (InputBoxDialog dialog = new InputBoxDialog(title, felderliste, initialwerte, xPos, yPos))
             {
-                List<string> test = new List<string>();
+                List<string> ergebnis = new List<string>();
 
 
 
@@ -26,8 +26,7 @@ namespace RapportIt_EVTAFEN
                 // closing the window, returns null.
                 if (result == System.Windows.Forms.DialogResult.OK)
                 {
-                    List<string> test1 = dialog.elemente;
-                    return test1;
+                    return dialog.elemente;
                 }
                 else if (result == System.Windows.Forms.DialogResult.Cancel)
                 {
@@ -41,14 +40,14 @@ namespace RapportIt_EVTAFEN
                     {
                         if (i == 0)
                         {
-                            test.Add("Misc");
+                            ergebnis.Add("Misc");
                         }
                         else
                         {
-                            test.Add("");
+                            ergebnis.Add("");
                         }
                     }
-                    return test;
+                    return ergebnis;
                 }
             }
 
