@@ -195,16 +195,16 @@ using System.Text.RegularExpressions ;     // Regex für die ini-Dateien werden 
     {
 
         // Returns "" when the section or the entry is missing, or when the line has no '='.
-        int x = SearchEntryLine(Caption, Entry, CaseSensitive);
-        if (x < 0) return "";
+        int idx = SearchEntryLine(Caption, Entry, CaseSensitive);
+        if (idx < 0) return "";
 
 
-        int i = lines[x].IndexOf("=");
+        int i = lines[idx].IndexOf("=");
         if (i < 0) return "";
 
         // Takes everything after the first '=', in its original case, including any trailing
         // comment. For example, "key = 5 ;x" gives "5 ;x".
-        return lines[x].Substring(i + 1).Trim();
+        return lines[idx].Substring(i + 1).Trim();
 
     }
 
